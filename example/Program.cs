@@ -81,6 +81,7 @@ public static class Program {
         Engine.started.Clear();
         GameObject music = GameObject.Find("MainAudioShot");
         report.AppendLine("music: " + (music ? music.GetComponent<AudioSource>().clip.name + " " + music.GetComponent<AudioSource>().volume.ToString("0.00") : "none"));
+        report.AppendLine("light: " + GameObject.Find("DirectionalLight").GetComponent<Light>().intensity.ToString("0.00"));
         StringBuilder highlights = new StringBuilder();
         StringBuilder cameras = new StringBuilder();
         foreach (GameObject g in Engine.live) {

@@ -38,7 +38,7 @@ public class SoundMaster : MonoBehaviour
 			Init();
 		}
 
-		
+		musicType = Menu.GetMusicType();
 		if (musicType == 0)
 		{
 			CreateAndPlayObject("MainAudioShot", volumeMusic / 100f, menuClip, 0f);

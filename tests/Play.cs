@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -22,12 +25,27 @@ public static class Play {
         return Program.Start();
     }
 
+    // Starts a game and waits for its first three balls.
+    public static string Game() {
+        Start();
+        return Run("click 300 980", "wait 1");
+    }
+
     public static string Run(params string[] commands) {
         string output = string.Empty;
         foreach (string command in commands) {
             output = Program.Run(command);
         }
         return output;
+    }
+
+    // The report's line that starts with the label, without the label.
+    public static string Line(string output, string label) {
+        return Regex.Match(output, "^" + label + ":(.*)$", RegexOptions.Multiline).Groups[1].Value.Trim();
+    }
+
+    public static int Count(string text, string part) {
+        return Regex.Matches(text, Regex.Escape(part)).Count;
     }
 
     public static Matrix Board() {
@@ -37,5 +55,39 @@ public static class Play {
     // The screen point of cell row r, column c.
     public static string Cell(int r, int c) {
         return (560 + 100 * c) + " " + (940 - 100 * r);
+    }
+
+    public static List<int[]> Cells(bool occupied) {
+        List<int[]> cells = new List<int[]>();
+        for (int r = 0; r < 9; r++) {
+            for (int c = 0; c < 9; c++) {
+                if (Board().GetCell(r, c).GetStateCell() == occupied) {
+                    cells.Add(new[] { r, c });
+                }
+            }
+        }
+        return cells;
+    }
+
+    // A row whose cells from column 0 to 4 are all free.
+    public static int FreeRow() {
+        for (int r = 0; ; r++) {
+            if (Board().FindFreeCellInString(r) == 0 && Cells(true).TrueForAll(cell => cell[0] != r || cell[1] > 4)) {
+                return r;
+            }
+        }
+    }
+
+    // Places a live ball of the colour on a free cell, as Balls.CreateObj does, without its line
+    // check; returns its name.
+    public static string Put(int r, int c, string colour) {
+        Assert.False(Board().GetCell(r, c).GetStateCell());
+        Balls balls = GameObject.Find("Balls").GetComponent<Balls>();
+        GameObject ball = (GameObject)UnityEngine.Object.Instantiate(balls.Objects[balls.types.IndexOf(colour)]);
+        ball.name = "ballPut" + r + c;
+        ball.transform.parent = balls.transform;
+        ball.transform.position = new Vector3(c, 0.5f, -r);
+        Board().GetCell(r, c).SetDataCell(ball.name, colour, true);
+        return ball.name;
     }
 }
