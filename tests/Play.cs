@@ -22,6 +22,7 @@ public static class Play {
         Localizations.SetCurrLanguage(1);
         Time.timeScale = 1f;
         Engine.quit = false;
+        Input.mousePosition = new Vector3();
         return Program.Start();
     }
 
