@@ -57,10 +57,11 @@ public class GameTests {
         int r = Play.FreeRow();
         string[] names = new string[5];
         for (int c = 0; c < 4; c++) {
-            names[c] = Play.Put(r, c, "red");
+            names[c] = Play.Put(r, c);
         }
-        names[4] = Play.Put(r == 8 ? r - 1 : r + 1, 5, "red");
-        Play.Run("click " + Play.Cell(r == 8 ? r - 1 : r + 1, 5));
+        int[] from = Play.Cells(false).Find(cell => cell[0] != r);
+        names[4] = Play.Put(from[0], from[1]);
+        Play.Run("click " + Play.Cell(from[0], from[1]));
         string output = Play.Run("click " + Play.Cell(r, 4));
         Assert.Contains("Camera (4.0", Play.Line(output, "camera"));
         Assert.DoesNotContain("12.00", Play.Line(output, "camera"));
@@ -96,5 +97,18 @@ public class GameTests {
         Assert.Equal(81, Play.Cells(true).Count);
         Play.Run("click 300 980", "wait 1");
         Assert.Equal(3, Play.Cells(true).Count);
+    }
+
+    [Fact]
+    public void TheBoardDumpListsEachRowsBallsAndColours() {
+        Play.Game();
+        string[] rows = Array.FindAll(Play.Run("board").Split('\n'), line => line.StartsWith(" ("));
+        Assert.Equal(9, rows.Length);
+        Assert.All(rows, row => Assert.Equal(9, Play.Count(row, "(")));
+        foreach (int[] ball in Play.Cells(true)) {
+            Cell cell = Play.Board().GetCell(ball[0], ball[1]);
+            Assert.Contains("(" + cell.GetNameContent() + " " + cell.GetTypeContent() + ")", rows[ball[0]]);
+        }
+        Assert.Equal(78, Play.Count(string.Join("", rows), "(unknown unknown)"));
     }
 }

@@ -79,16 +79,16 @@ public static class Play {
         }
     }
 
-    // Places a live ball of the colour on a free cell, as Balls.CreateObj does, without its line
-    // check; returns its name.
-    public static string Put(int r, int c, string colour) {
+    // Places a live ball on a free cell, as Balls.CreateObj does, without its line check, under a
+    // colour that no spawned ball has; returns its name.
+    public static string Put(int r, int c) {
         Assert.False(Board().GetCell(r, c).GetStateCell());
         Balls balls = GameObject.Find("Balls").GetComponent<Balls>();
-        GameObject ball = (GameObject)UnityEngine.Object.Instantiate(balls.Objects[balls.types.IndexOf(colour)]);
+        GameObject ball = (GameObject)UnityEngine.Object.Instantiate(balls.Objects[0]);
         ball.name = "ballPut" + r + c;
         ball.transform.parent = balls.transform;
         ball.transform.position = new Vector3(c, 0.5f, -r);
-        Board().GetCell(r, c).SetDataCell(ball.name, colour, true);
+        Board().GetCell(r, c).SetDataCell(ball.name, "white", true);
         return ball.name;
     }
 }
