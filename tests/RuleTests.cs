@@ -26,11 +26,11 @@ public class RuleTests {
     [InlineData(1, 0)]
     [InlineData(1, 1)]
     [InlineData(1, -1)]
-    public void FourInALineGoInEachDirection(int dr, int dc) {
+    public void ALineGoesInEachDirectionFromBothSidesOfTheBall(int dr, int dc) {
         Play.Game();
-        List<string> names = Reds(new[] { -dr, -dc }, new[] { dr, dc }, new[] { 2 * dr, 2 * dc });
+        List<string> names = Reds(new[] { -2 * dr, -2 * dc }, new[] { -dr, -dc }, new[] { dr, dc }, new[] { 2 * dr, 2 * dc });
         string output = Play.Run("wait 2");
-        Assert.Equal(4, Play.Count(Play.Line(output, "sounds"), "firework"));
+        Assert.Equal(5, Play.Count(Play.Line(output, "sounds"), "firework"));
         names.ForEach(name => Assert.Null(GameObject.Find(name)));
     }
 
