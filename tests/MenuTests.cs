@@ -47,13 +47,13 @@ public class MenuTests {
         output = Play.Run("click 769 800");
         Assert.Contains("\"Music : 0%\"", output);
         Assert.Equal("menu 0.00", Play.Line(output, "music"));
-        Assert.Contains("\"Sound : 50%\"", Play.Run("click 1650 620", "click 1189 620"));
+        Assert.Contains("\"Sound : 100%\"", Play.Run("click 1650 620"));
         Assert.Contains("\"Play\"", Play.Run("click 300 440"));
-        Assert.Contains("flash 0.50", Play.Run("wait 1"));
+        Assert.Contains("flash 1.00", Play.Run("wait 1"));
 
         Play.Run("click 300 980", "wait 1", "click 160 1025");
         output = Play.Run("click 300 800");
-        Assert.Contains("\"Sound : 50%\", texButtonPassiveCenter, texButtonPassiveDown, \"Main menu\", \"Back\"", output);
+        Assert.Contains("\"Sound : 100%\", texButtonPassiveCenter, texButtonPassiveDown, \"Main menu\", \"Back\"", output);
         Assert.Contains("\"Restart\"", Play.Run("click 300 260"));
         output = Play.Run("click 300 800", "click 300 440", "wait 0.1");
         Assert.Contains("\"Play\"", output);

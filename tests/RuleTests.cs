@@ -60,9 +60,14 @@ public class RuleTests {
                 Play.Board().GetCell(cell[0], cell[1]).SetDataCell("wall", "wall", true);
             }
         }
+        // Once the camera timer has run out, a line of four starts the orbit too.
+        Play.Run("wait 20");
         balls.SetStepCountGenerate(1);
         names.Add("ball4");
-        Assert.Equal(4, Play.Count(Play.Line(Play.Run("wait 2"), "sounds"), "firework"));
+        Assert.DoesNotContain("12.00", Play.Line(Play.Run("wait 0.2"), "camera"));
+        string output = Play.Run("wait 2");
+        Assert.Equal(4, Play.Count(Play.Line(output, "sounds"), "firework"));
+        Assert.Equal("Camera (4.00, 12.00, -4.00)", Play.Line(output, "camera"));
         names.ForEach(name => Assert.Null(GameObject.Find(name)));
     }
 
