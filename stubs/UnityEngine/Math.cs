@@ -19,9 +19,9 @@ public struct Vector3 {
 public struct Quaternion {
     public float x, y, z, w;
 
-    public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+    internal Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
-    public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
+    internal static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
     public static Quaternion operator *(Quaternion a, Quaternion b) {
         return new Quaternion(a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
@@ -35,9 +35,9 @@ public struct Quaternion {
         return new Vector3(r.x, r.y, r.z);
     }
 
-    public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
+    internal static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
-    public static Quaternion AngleAxis(float angle, Vector3 axis) {
+    internal static Quaternion AngleAxis(float angle, Vector3 axis) {
         float len = Mathf.Sqrt(axis.x * axis.x + axis.y * axis.y + axis.z * axis.z);
         float half = angle * (float)Math.PI / 360f;
         float s = (float)Math.Sin(half) / len;
@@ -75,10 +75,10 @@ public struct LayerMask {
 }
 
 public struct Ray {
+    // Always straight down from the camera's height to the board point below it.
     public Vector3 origin;
-    public Vector3 direction;
 
-    public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
+    public Ray(Vector3 origin) { this.origin = origin; }
 }
 
 public struct RaycastHit {

@@ -187,7 +187,7 @@ public class Camera : Behaviour {
     // A plain top-down view: screen pixel (x, y) is board point ((x - 560) / 100, (y - 940) / 100),
     // and the ray goes straight down to it from the camera's height.
     public Ray ScreenPointToRay(Vector3 p) {
-        return new Ray(new Vector3((p.x - 560) / 100f, transform.position.y, (p.y - 940) / 100f), new Vector3(0, -1, 0));
+        return new Ray(new Vector3((p.x - 560) / 100f, transform.position.y, (p.y - 940) / 100f));
     }
 }
 
