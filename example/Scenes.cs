@@ -35,6 +35,7 @@ public static class Scenes {
         for (int k = 0; k < 81; k++) {
             GameObject cell = new GameObject("poly0" + (k + 1));
             cell.AddComponent<Collider>();
+            cell.layer = 8;
             cell.transform.parent = board.transform;
             cell.transform.position = new Vector3(k % 9, 0, -(k / 9));
         }
@@ -80,6 +81,7 @@ public static class Scenes {
         levelManager.timeFlipCameraPos = 20f;
         levelManager.SoundBallClick = "ballClick";
         levelManager.SoundCellClick = "cellClick";
+        levelManager.mask.value = 1 << 8;
 
         if (!game) {
             GameObject menuCamera = new GameObject("MenuCamera");

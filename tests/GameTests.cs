@@ -38,6 +38,10 @@ public class GameTests {
         Play.Run("click " + Play.Cell(ball[0], ball[1]));
         string output = Play.Run("move " + Play.Cell(cell[0], cell[1]));
         Assert.Contains("RedProjector " + new Vector3(cell[1], 5, -cell[0]), Play.Line(output, "highlights"));
+        // Hovering over another ball keeps the last free cell's highlight.
+        int[] other = Play.Cells(true)[1];
+        output = Play.Run("move " + Play.Cell(other[0], other[1]));
+        Assert.Contains("RedProjector " + new Vector3(cell[1], 5, -cell[0]), Play.Line(output, "highlights"));
         output = Play.Run("click " + Play.Cell(cell[0], cell[1]));
         Assert.Equal("cellClick 0.50", Play.Line(output, "sounds"));
         Assert.Equal("", Play.Line(output, "highlights"));
@@ -48,7 +52,9 @@ public class GameTests {
         Assert.DoesNotContain("ballClick", Play.Run("click " + Play.Cell(cell[0], cell[1])));
         Play.Run("wait 1");
         Assert.Equal(6, Play.Cells(true).Count);
-        Assert.Equal("ballClick 0.50", Play.Line(Play.Run("click " + Play.Cell(cell[0], cell[1])), "sounds"));
+        output = Play.Run("click " + Play.Cell(cell[0], cell[1]));
+        Assert.Equal("ballClick 0.50", Play.Line(output, "sounds"));
+        Assert.Equal("GreenProjector " + new Vector3(cell[1], 5, -cell[0]), Play.Line(output, "highlights"));
     }
 
     [Fact]

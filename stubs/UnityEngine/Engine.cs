@@ -174,14 +174,14 @@ public static class Physics {
         return Raycast(ray, out hit, distance, -1);
     }
 
-    // The highest live collider whose unit square holds the ray's board point; the mask is ignored.
+    // The highest live collider on a layer in the mask whose unit square holds the ray's board point.
     public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask) {
         hit = new RaycastHit();
         float best = float.MinValue;
         foreach (GameObject g in Engine.live) {
             Collider c = g.GetComponent<Collider>();
             Vector3 p = g.transform.position;
-            if (c && Math.Abs(p.x - ray.origin.x) <= 0.5f && Math.Abs(p.z - ray.origin.z) <= 0.5f
+            if (c && ((1 << g.layer) & layerMask) != 0 && Math.Abs(p.x - ray.origin.x) <= 0.5f && Math.Abs(p.z - ray.origin.z) <= 0.5f
                 && p.y <= ray.origin.y && ray.origin.y - p.y <= distance && p.y > best) {
                 best = p.y;
                 hit.collider = c;

@@ -34,6 +34,7 @@ public class Object {
 public class GameObject : Object {
     internal readonly List<Component> components = new List<Component>();
     internal bool live;
+    public int layer;
 
     public GameObject(string name) : this(name, true) {
     }
