@@ -7,7 +7,7 @@ public class RuleTests {
 
     // Puts white balls at the first origin from which every offset cell is free, the origin last,
     // and runs the line check that a placed ball gets; returns the balls' names.
-    private static List<string> Reds(params int[][] offsets) {
+    private static List<string> Whites(params int[][] offsets) {
         for (int r = 0; r < 81; r++) {
             List<int[]> cells = new List<int[]>(Array.ConvertAll(offsets, o => new[] { r / 9 + o[0], r % 9 + o[1] }));
             cells.Add(new[] { r / 9, r % 9 });
@@ -27,7 +27,7 @@ public class RuleTests {
     [InlineData(1, -1)]
     public void ALineGoesInEachDirectionFromBothSidesOfTheBall(int dr, int dc) {
         Play.Game();
-        List<string> names = Reds(new[] { -2 * dr, -2 * dc }, new[] { -dr, -dc }, new[] { dr, dc }, new[] { 2 * dr, 2 * dc });
+        List<string> names = Whites(new[] { -2 * dr, -2 * dc }, new[] { -dr, -dc }, new[] { dr, dc }, new[] { 2 * dr, 2 * dc });
         string output = Play.Run("wait 2");
         Assert.Equal(5, Play.Count(Play.Line(output, "sounds"), "firework"));
         names.ForEach(name => Assert.Null(GameObject.Find(name)));
@@ -36,11 +36,11 @@ public class RuleTests {
     [Fact]
     public void ThreeStayWhileTwoDirectionsThroughOneBallGoTogether() {
         Play.Game();
-        List<string> three = Reds(new[] { 0, 1 }, new[] { 0, 2 });
+        List<string> three = Whites(new[] { 0, 1 }, new[] { 0, 2 });
         Play.Run("wait 2");
         three.ForEach(name => Assert.NotNull(GameObject.Find(name)));
 
-        List<string> cross = Reds(new[] { 0, 1 }, new[] { 0, 2 }, new[] { 0, 3 }, new[] { 1, 0 }, new[] { 2, 0 }, new[] { 3, 0 });
+        List<string> cross = Whites(new[] { 0, 1 }, new[] { 0, 2 }, new[] { 0, 3 }, new[] { 1, 0 }, new[] { 2, 0 }, new[] { 3, 0 });
         Assert.DoesNotContain("12.00", Play.Line(Play.Run("wait 0.1"), "camera"));
         Play.Run("wait 3");
         cross.ForEach(name => Assert.Null(GameObject.Find(name)));

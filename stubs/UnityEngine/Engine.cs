@@ -181,7 +181,8 @@ public static class Physics {
         foreach (GameObject g in Engine.live) {
             Collider c = g.GetComponent<Collider>();
             Vector3 p = g.transform.position;
-            if (c && ((1 << g.layer) & layerMask) != 0 && Math.Abs(p.x - ray.origin.x) <= 0.5f && Math.Abs(p.z - ray.origin.z) <= 0.5f
+            if (c && ((1 << g.layer) & layerMask) != 0
+                && Math.Abs(p.x - ray.origin.x) <= 0.5f && Math.Abs(p.z - ray.origin.z) <= 0.5f
                 && p.y <= ray.origin.y && ray.origin.y - p.y <= distance && p.y > best) {
                 best = p.y;
                 hit.collider = c;
