@@ -42,10 +42,10 @@ public class ControlCameraGame : MonoBehaviour {
         this.enableRotate = true;
         this.gameObject.transform.position = PointStart.position;
         this.gameObject.transform.rotation = PointStart.rotation;
-        // Camera and pivot both start at PointStart so the camera keeps its pose once parented.
-        this.gameObject.transform.parent = CameraRotate.transform;
+        // The pivot is back at PointStart before the camera is parented, so the camera keeps its pose.
         CameraRotate.transform.position = PointStart.position;
         CameraRotate.transform.rotation = PointStart.rotation;
+        this.gameObject.transform.parent = CameraRotate.transform;
     }
 
 }

@@ -46,8 +46,8 @@ public class Menu : MonoBehaviour {
 	private	int  positionYButtonFourth = Screen.height - (4*(Screen.height/6) + 10);
 	private	int  positionYButtonFifth = Screen.height - (5*(Screen.height/6) + 10);
 
-	private int  positionXUIMainButton = Screen.width/6;
-	private	int  positionYUIMainButton = Screen.height - Screen.height/12;
+	private int  positionXUIMainButton = Screen.width/6 + 10;
+	private	int  positionYUIMainButton = Screen.height - (Screen.height/12 + 10);
 
 	private bool activePassiveFirstButton;
 	private bool activePassiveSecondButton;

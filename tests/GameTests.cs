@@ -60,27 +60,30 @@ public class GameTests {
     [Fact]
     public void FiveInARowAreRemovedOnePerTickUnderTheCameraOrbit() {
         Play.Game();
-        int r = Play.FreeRow();
-        string[] names = new string[5];
-        for (int c = 0; c < 4; c++) {
-            names[c] = Play.Put(r, c);
-        }
-        int[] from = Play.Cells(false).Find(cell => cell[0] != r);
-        names[4] = Play.Put(from[0], from[1]);
-        Play.Run("click " + Play.Cell(from[0], from[1]));
-        string output = Play.Run("click " + Play.Cell(r, 4));
-        Assert.Contains("Camera (4.0", Play.Line(output, "camera"));
-        Assert.DoesNotContain("12.00", Play.Line(output, "camera"));
-        output = Play.Run("wait 0.7");
-        Assert.NotNull(GameObject.Find(names[0]));
-        Assert.Null(GameObject.Find(names[4]));
-        Assert.Equal(1, Play.Count(Play.Line(output, "sounds"), "firework"));
-        output = Play.Run("wait 1.5");
-        Assert.Equal(4, Play.Count(Play.Line(output, "sounds"), "firework"));
-        Assert.Equal("Camera (4.00, 12.00, -4.00)", Play.Line(output, "camera"));
-        for (int c = 0; c < 5; c++) {
-            Assert.NotEqual(names[c], Play.Board().GetCell(r, c).GetNameContent());
-            Assert.Null(GameObject.Find(names[c]));
+        // The second orbit starts from the pivot that the first one turned.
+        for (int round = 0; round < 2; round++) {
+            int r = Play.FreeRow();
+            string[] names = new string[5];
+            for (int c = 0; c < 4; c++) {
+                names[c] = Play.Put(r, c);
+            }
+            int[] from = Play.Cells(false).Find(cell => cell[0] != r);
+            names[4] = Play.Put(from[0], from[1]);
+            Play.Run("click " + Play.Cell(from[0], from[1]));
+            string output = Play.Run("click " + Play.Cell(r, 4));
+            Assert.Contains("Camera (4.0", Play.Line(output, "camera"));
+            Assert.DoesNotContain("12.00", Play.Line(output, "camera"));
+            output = Play.Run("wait 0.7");
+            Assert.NotNull(GameObject.Find(names[0]));
+            Assert.Null(GameObject.Find(names[4]));
+            Assert.Equal(1, Play.Count(Play.Line(output, "sounds"), "firework"));
+            output = Play.Run("wait 1.5");
+            Assert.Equal(4, Play.Count(Play.Line(output, "sounds"), "firework"));
+            Assert.Equal("Camera (4.00, 12.00, -4.00)", Play.Line(output, "camera"));
+            for (int c = 0; c < 5; c++) {
+                Assert.NotEqual(names[c], Play.Board().GetCell(r, c).GetNameContent());
+                Assert.Null(GameObject.Find(names[c]));
+            }
         }
     }
 
