@@ -119,7 +119,7 @@ public class Menu : MonoBehaviour {
 
     private float xStartCoordinateButton = 1.2f*(Screen.width/3);
     private float xEndCoordinateButton = 2.6f*(Screen.width/3) - Screen.height/20;
-    private float onePersent;
+    private float onePercent;
 
     private Rect rectLoading = new Rect(Screen.width/4.5f, 
 					                  Screen.height - Screen.height/3,
@@ -172,9 +172,9 @@ public class Menu : MonoBehaviour {
 		// One slider percent in pixels: the travel from xStart to xEnd split into 100 steps. With
 		// a 1920x1080 screen, xStart is 768, xEnd is 1664 - 54 = 1610, so one percent is 8.42
 		// pixels.
-		onePersent = (xEndCoordinateButton - xStartCoordinateButton)/100;
+		onePercent = (xEndCoordinateButton - xStartCoordinateButton)/100;
 
-		rectMusicRegulatorButton = new Rect(xStartCoordinateButton + onePersent*MusicOption, 
+		rectMusicRegulatorButton = new Rect(xStartCoordinateButton + onePercent*MusicOption, 
 					                         yCoordinateMusicButton,
 		                            	        Screen.height/12, 
 		                           		    Screen.height/12);
@@ -183,17 +183,17 @@ public class Menu : MonoBehaviour {
 		// left edge by width/2.5, so it ends under the knob rather than at its edge.
 		rectMusicUseLine = new Rect(rectMusicRegulator.x*1.023f,
 			                          rectMusicRegulator.y,
-			                          onePersent*MusicOption + (rectMusicRegulatorButton.width/2.5f), 
+			                          onePercent*MusicOption + (rectMusicRegulatorButton.width/2.5f), 
 		                            	     rectMusicRegulator.height);
 
-		rectSoundRegulatorButton = new Rect(xStartCoordinateButton + onePersent*SoundOption, 
+		rectSoundRegulatorButton = new Rect(xStartCoordinateButton + onePercent*SoundOption, 
 					                         yCoordinateSoundButton,
 		                            	        Screen.height/12, 
 		                           		    Screen.height/12);
 
 		rectSoundUseLine = new Rect(rectSoundRegulator.x*1.023f,
 			                          rectSoundRegulator.y,
-			                          onePersent*SoundOption + (rectSoundRegulatorButton.width/2.5f), 
+			                          onePercent*SoundOption + (rectSoundRegulatorButton.width/2.5f), 
 		                            	     rectSoundRegulator.height);
 	}
 	
@@ -220,7 +220,7 @@ public class Menu : MonoBehaviour {
 			// Menus 1 and 6 show only the small corner menu button, so only its hover state is
 			// tracked; every other menu uses the column of large buttons.
 			if(menuType != 1 && menuType != 6){
-				CheckButtton();
+				CheckButton();
 			}
 			else if(menuType == 1 || menuType == 6 ){
 				if(Input.mousePosition.x > 10 && Input.mousePosition.x < positionXUIMainButton){
@@ -619,7 +619,7 @@ public class Menu : MonoBehaviour {
 	/// The five hover tests share the horizontal span and differ only in the vertical band between
 	/// neighbouring row bounds.
 	/// </summary>
-	void CheckButtton(){
+	void CheckButton(){
 		if(Input.mousePosition.x > 10 && Input.mousePosition.x < positionXButtonEnd){
 			if(Input.mousePosition.y < positionYButtonZero && Input.mousePosition.y > positionYButtonFirst ){
 				activePassiveFirstButton = true;
@@ -742,14 +742,14 @@ public class Menu : MonoBehaviour {
 				{
 					MusicOption = 100;
 					rectMusicRegulatorButton.x = xEndCoordinateButton;
-					rectMusicUseLine.width = onePersent*MusicOption + rectMusicRegulatorButton.width/2.5f;
+					rectMusicUseLine.width = onePercent*MusicOption + rectMusicRegulatorButton.width/2.5f;
 				}
 
 				if(soundRegulator)
 				{
 					SoundOption = 100;
 					rectSoundRegulatorButton.x = xEndCoordinateButton;
-					rectSoundUseLine.width = onePersent*SoundOption + rectSoundRegulatorButton.width/2.5f;
+					rectSoundUseLine.width = onePercent*SoundOption + rectSoundRegulatorButton.width/2.5f;
 				}
 
 
@@ -760,16 +760,16 @@ public class Menu : MonoBehaviour {
 				{
 					// The percent follows from the distance from xStart: with a pixel of 8.42, a
 					// press at x = 1189 gives (1189 - 768) / 8.42 = 50.
-					MusicOption = (int)((Input.mousePosition.x - xStartCoordinateButton)/onePersent);
+					MusicOption = (int)((Input.mousePosition.x - xStartCoordinateButton)/onePercent);
 					rectMusicRegulatorButton.x = Input.mousePosition.x;
-					rectMusicUseLine.width = onePersent*MusicOption + rectMusicRegulatorButton.width/2.5f;
+					rectMusicUseLine.width = onePercent*MusicOption + rectMusicRegulatorButton.width/2.5f;
 				}
 
 				if(soundRegulator)
 				{
-					SoundOption = (int)((Input.mousePosition.x - xStartCoordinateButton)/onePersent);
+					SoundOption = (int)((Input.mousePosition.x - xStartCoordinateButton)/onePercent);
 					rectSoundRegulatorButton.x = Input.mousePosition.x;
-					rectSoundUseLine.width = onePersent*SoundOption + rectSoundRegulatorButton.width/2.5f;
+					rectSoundUseLine.width = onePercent*SoundOption + rectSoundRegulatorButton.width/2.5f;
 				}
 			}
 		}
@@ -786,16 +786,16 @@ public class Menu : MonoBehaviour {
 			{
 				if(musicRegulator)
 				{
-					MusicOption = (int)((Input.mousePosition.x - xStartCoordinateButton)/onePersent);
+					MusicOption = (int)((Input.mousePosition.x - xStartCoordinateButton)/onePercent);
 					rectMusicRegulatorButton.x = Input.mousePosition.x;
-					rectMusicUseLine.width = onePersent*MusicOption + rectMusicRegulatorButton.width/2.5f;
+					rectMusicUseLine.width = onePercent*MusicOption + rectMusicRegulatorButton.width/2.5f;
 				}
 				
 				if(soundRegulator)
 				{
-					SoundOption = (int)((Input.mousePosition.x - xStartCoordinateButton)/onePersent);
+					SoundOption = (int)((Input.mousePosition.x - xStartCoordinateButton)/onePercent);
 					rectSoundRegulatorButton.x = Input.mousePosition.x;
-					rectSoundUseLine.width = onePersent*SoundOption + rectSoundRegulatorButton.width/2.5f;
+					rectSoundUseLine.width = onePercent*SoundOption + rectSoundRegulatorButton.width/2.5f;
 				}
 			}
 			if(Input.mousePosition.x < xStartCoordinateButton)
@@ -820,14 +820,14 @@ public class Menu : MonoBehaviour {
 				{
 					MusicOption = 100;
 					rectMusicRegulatorButton.x = xEndCoordinateButton;
-					rectMusicUseLine.width = onePersent*MusicOption + rectMusicRegulatorButton.width/2.5f;
+					rectMusicUseLine.width = onePercent*MusicOption + rectMusicRegulatorButton.width/2.5f;
 				}
 				
 				if(soundRegulator)
 				{
 					SoundOption = 100;
 					rectSoundRegulatorButton.x = xEndCoordinateButton;
-					rectSoundUseLine.width = onePersent*SoundOption + rectSoundRegulatorButton.width/2.5f;
+					rectSoundUseLine.width = onePercent*SoundOption + rectSoundRegulatorButton.width/2.5f;
 				}			
 			}	
 
