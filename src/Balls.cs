@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 public class Balls : MonoBehaviour {
 
-    private int[] indexFreeCellInString;
+    private int[] indexFreeCellInRow;
     private int stepCountGenerate;
     private int countBalls;
     private uint idGenerateName;
@@ -39,7 +39,7 @@ public class Balls : MonoBehaviour {
         }
         // One slot per board row, filled by CreateBall with the first free column of that row or
         // -1 when the row is full.
-        this.indexFreeCellInString = new int[this.boardVertical];
+        this.indexFreeCellInRow = new int[this.boardVertical];
         this.idGenerateName = 1;
         this.countBalls = 0;
         // Three balls are spawned per turn; LevelManager resets this to 3 after each move.
@@ -203,12 +203,12 @@ public class Balls : MonoBehaviour {
             } else if (this.countBalls < this.maxCountBalls) {
                 int counter = 0;
                 for (i = 0; i < boardVertical; i++) {
-                    j = Board.GetComponent<Matrix>().FindFreeCellInString(i);
+                    j = Board.GetComponent<Matrix>().FindFreeCellInRow(i);
                     if (j == -1) {
-                        indexFreeCellInString[i] = -1;
+                        indexFreeCellInRow[i] = -1;
                     } else {
                         counter++;
-                        indexFreeCellInString[i] = j;
+                        indexFreeCellInRow[i] = j;
                     }
                 }
 
@@ -217,14 +217,14 @@ public class Balls : MonoBehaviour {
                     // the first such row is used.
                     if (counter > 3) {
                         i = Random.Range(0, boardVertical);
-                        while (indexFreeCellInString[i] == -1) {
+                        while (indexFreeCellInRow[i] == -1) {
                             i = Random.Range(0, boardVertical);
                         }
                     } else {
-                        for (i = 0; indexFreeCellInString[i] == -1; i++) ;
+                        for (i = 0; indexFreeCellInRow[i] == -1; i++) ;
                     }
 
-                    j = indexFreeCellInString[i];
+                    j = indexFreeCellInRow[i];
                     CreateObj(i, j);
                 } else {
                     // No free cell in any row means the board is full and the game is lost.

@@ -100,7 +100,7 @@ public class Matrix : MonoBehaviour {
         return state;
     }
 
-    public int FindFreeCellInString(int i) {
+    public int FindFreeCellInRow(int i) {
         int stepJ = -1;
         for (int j = 0; j < horizontal; j++) {
             if (!matrix[i][j].GetStateCell()) {
@@ -114,7 +114,7 @@ public class Matrix : MonoBehaviour {
     /// <summary>
     /// Returns true when the cell is occupied.
     /// </summary>
-    public bool CheckCellFree(int i, int j) {
+    public bool CheckCellOccupied(int i, int j) {
         return matrix[i][j].GetStateCell();
     }
 

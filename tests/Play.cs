@@ -73,7 +73,7 @@ public static class Play {
     // A row whose cells from column 0 to 4 are all free.
     public static int FreeRow() {
         for (int r = 0; ; r++) {
-            if (Board().FindFreeCellInString(r) == 0 && Cells(true).TrueForAll(cell => cell[0] != r || cell[1] > 4)) {
+            if (Board().FindFreeCellInRow(r) == 0 && Cells(true).TrueForAll(cell => cell[0] != r || cell[1] > 4)) {
                 return r;
             }
         }

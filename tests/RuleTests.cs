@@ -78,10 +78,10 @@ public class RuleTests {
         int r = Play.FreeRow();
         Play.Put(r, 0);
         Play.Put(r, 1);
-        Assert.Equal(2, Play.Board().FindFreeCellInString(r));
+        Assert.Equal(2, Play.Board().FindFreeCellInRow(r));
         for (int c = 2; c < 9; c++) {
             Play.Board().GetCell(r, c).SetDataCell("wall", "wall", true);
         }
-        Assert.Equal(-1, Play.Board().FindFreeCellInString(r));
+        Assert.Equal(-1, Play.Board().FindFreeCellInRow(r));
     }
 }
