@@ -247,7 +247,7 @@ public class Balls : MonoBehaviour {
         // Keeps the prefab's own height and takes only the cell's horizontal position.
         position.y = flashObj.transform.position.y;
         flashObj.transform.position = position;
-        SoundMaster.Play2D(soundFlash, "SoundBallFlesh", 1f, 0f);
+        SoundMaster.Play2D(soundFlash, "SoundBallFlash", 1f, 0f);
         
         obj = (GameObject)Instantiate(Objects[k]);
         // The running id keeps each ball's name unique, because Matrix and LevelManager look balls

@@ -160,7 +160,7 @@ public class SoundMaster : MonoBehaviour
 		{
 			// Add throws on a duplicate name, so clip names under the Sounds folder must be
 			// unique.
-			AudioClips.Add(((AudioClip)objArr[i]).name, (AudioClip)objArr[i]);
+			AudioClips.Add(objArr[i].name, (AudioClip)objArr[i]);
 		}
 
 		//init volume of music and sound volume
@@ -187,11 +187,10 @@ public class SoundMaster : MonoBehaviour
 	}
 
 	//share 3d
-	public static void Play2D(float maxLength, Vector3 vec, string nameSound, string nameObject, float pan)
+	public static void Play3D(float maxLength, Vector3 vec, string nameSound, string nameObject, float pan)
 	{
 		float volume, distance;
-		Vector3 vecShip = CameraObject.transform.position;
-		distance = Mathf.Sqrt((vecShip.x - vec.x) * (CameraObject.transform.position.x - vec.x) + 
+		distance = Mathf.Sqrt((CameraObject.transform.position.x - vec.x) * (CameraObject.transform.position.x - vec.x) + 
 		                      (CameraObject.transform.position.y - vec.y) * (CameraObject.transform.position.y - vec.y) +
 		                      (CameraObject.transform.position.z - vec.z) * (CameraObject.transform.position.z - vec.z));
 		

@@ -27,9 +27,9 @@ public class TextAndSoundTests {
         Assert.Contains("menu 0.50", Play.Line(Play.Run("wait 31"), "sounds"));
         SoundMaster.Play2D("win", "SoundWin", 0.5f, 0f);
         Vector3 camera = GameObject.Find("MenuCamera").transform.position;
-        SoundMaster.Play2D(100f, camera + new Vector3(0, 0, 25), "cellClick", "Near", 0f);
-        SoundMaster.Play2D(100f, camera + new Vector3(0, 50, 0), "lose", "Far", 0f);
-        SoundMaster.Play2D(100f, camera + new Vector3(100, 0, 0), "ballClick", "TooFar", 0f);
+        SoundMaster.Play3D(100f, camera + new Vector3(0, 0, 25), "cellClick", "Near", 0f);
+        SoundMaster.Play3D(100f, camera + new Vector3(0, 50, 0), "lose", "Far", 0f);
+        SoundMaster.Play3D(100f, camera + new Vector3(100, 0, 0), "ballClick", "TooFar", 0f);
         string sounds = Play.Line(Play.Run("wait 0"), "sounds");
         Assert.Contains("win 0.25", sounds);
         Assert.Contains("cellClick 0.38", sounds);
